@@ -13,13 +13,13 @@ namespace DrawMethod_MSYk
     /// </summary>
     public class DrawMethod_MSYk : IDrawMethod
     {
-        public (string[], Action<Dictionary<string, string>, Dictionary<string, double>, List<System.UInt64>>) DrawMethod()
+        public (string[], Action<Dictionary<string, string>, Dictionary<string, double>, List<ulong>>) DrawMethod()
         {
             return (new string[] { "MSYk" }, msy);
         }
 
 
-        void msy(Dictionary<string, string> s, Dictionary<string, double> d, List<System.UInt64> tempIds)
+        void msy(Dictionary<string, string> s, Dictionary<string, double> d, List<ulong> tempIds)
         {
             double H = d["H"];
             double h = d["h"];
