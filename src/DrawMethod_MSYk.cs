@@ -123,10 +123,9 @@ namespace DrawMethod_MSYk
             {
                 Tools.AddXData(id6, kvp.Key, kvp.Value.ToString());
             }
-            var transform = new System.Web.UI.WebControls.WebColorConverter();
+            var colorConverter = new System.Web.UI.WebControls.WebColorConverter();
             // "color" must exist and must be a colour name or code that the converter accepts.
-            var colorString = s["color"];
-            var color = (Color)transform.ConvertFromString(colorString);
+            var color = (Color)colorConverter.ConvertFromString(s["color"]);
             Tools.SetObjectColor(id6, color.R, color.G, color.B);
             VolumeDiff.SetDiffOption(this, id6, d["桩号"], "路基", false);
 
